@@ -53,6 +53,7 @@ namespace Update
             thr_invoke(1);
             temp = "获取到升级信息,准备下载..";
             thr_invoke(1);
+            bool IsFail = false; //有文件下载失败
             for (int i=0;i<url.Length;i++)
             {
                 
@@ -75,6 +76,7 @@ namespace Update
                     { 
                         temp = "下载" + url[i] + "失败";
                         thr_invoke(1); 
+                        IsFail = true;
                     }
                 }
                 catch
@@ -83,6 +85,12 @@ namespace Update
                     thr_invoke(5);
                     Thread.CurrentThread.Abort();
                 }
+            }
+            if (IsFail)
+            {
+                temp = "升级失败";
+                thr_invoke(5);
+                return;
             }
             temp = "升级成功";
             thr_invoke(1);

@@ -89,23 +89,26 @@ namespace Update.Tests
         }
 
         /// <summary>
-        /// 任务4：点击后下载 fileList 中的全部文件，System.xml 写入服务端版本
+        /// 任务4：点击后下载 fileList 中的全部文件，System.xml 写入服务端版本；
+        /// 有文件下载失败时报“升级失败”，不写入版本，下次重新升级
         /// </summary>
         [Test]
         public void Click_DownloadsFilesAndWritesVersion()
         {
+            Directory.CreateDirectory("sample2.txt");
+            try
+            {
+                using (frm_Update form = new frm_Update())
+                    Assert.AreEqual("升级失败", Click(form));
+            }
+            finally
+            {
+                Directory.Delete("sample2.txt");
+            }
+            Assert.AreEqual("1.0", new LZ_RWXml().ReadVer());
             using (frm_Update form = new frm_Update())
             {
-                form.Show();
-                Control button1 = form.Controls["button1"];
-                ((Button)button1).PerformClick();
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (button1.Text != "升级成功" && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-                Assert.AreEqual("升级成功", button1.Text);
+                Assert.AreEqual("升级成功", Click(form));
                 Assert.AreEqual("升级成功", form.Controls["lb_stats"].Text);
                 Assert.AreEqual(2, ((ProgressBar)form.Controls["progressBar_down"]).Value);
             }
@@ -153,6 +156,23 @@ namespace Update.Tests
             object ok = ld.GetType().GetMethod("DownFileFromUrl").Invoke(ld, new object[] { "http://upgrade.example/app/sys/missing.txt", "missing.txt" });
             Assert.IsFalse((bool)ok);
             Assert.IsFalse(File.Exists("missing.txt"));
+        }
+
+        /// <summary>
+        /// 点击“开始升级”，等待升级结束，返回按钮文字
+        /// </summary>
+        private static string Click(frm_Update form)
+        {
+            form.Show();
+            Control button1 = form.Controls["button1"];
+            ((Button)button1).PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (button1.Text != "升级成功" && button1.Text != "升级失败" && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return button1.Text;
         }
 
         /// <summary>
