@@ -13,61 +13,61 @@ namespace Update
         public string ReadVer()
         {
 
-            string errMsg = "";
+            string ver = "";
             try
             {
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.Load("System.xml");
                 XmlNode xNode = xmldoc.GetElementsByTagName("Version").Item(0);
-                errMsg = xNode["Select"].InnerText;
+                ver = xNode["Select"].InnerText;
 
             }
             catch
             {
                 // ignored  
             }
-            return errMsg;
+            return ver;
 
         }
         /// <summary>
         /// 写入
         /// </summary>
-        public bool WriteXML(string temp)
+        public bool WriteXML(string ver)
         {
-            bool errMsg = false;
+            bool IsSaved = false;
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load("System.xml");
             XmlNode xNode = xmldoc.GetElementsByTagName("Version").Item(0);
             try
             {
-                xNode["Select"].InnerText = temp;
+                xNode["Select"].InnerText = ver;
                 xmldoc.Save("System.xml");
-                errMsg = true;
+                IsSaved = true;
             }
             catch
             {
                 //ignored
             }
 
-            return errMsg;
+            return IsSaved;
         }
         /// <summary>
         /// 读取网站版本
         /// </summary>
         /// <returns>返回网站版本号</returns>
-        public string wUpdate(int temp)
+        public string wUpdate(int node)
         {
 
-            string errMsg = "";
+            string value = "";
             string http = "http://upgrade.example/app/sys/";
-            string TempS="";
-            switch(temp)
+            string nodeName="";
+            switch(node)
             {
                 case 1:
-                    TempS="Select";
+                    nodeName="Select";
                     break;
                 case 2:
-                    TempS="fileList";
+                    nodeName="fileList";
                     break;
 
             }
@@ -78,7 +78,7 @@ namespace Update
                 xmldoc.XmlResolver = null;
                 xmldoc.Load(http+"Server.xml");
                 XmlNode xNode = xmldoc.GetElementsByTagName("Version").Item(0);
-                errMsg = xNode[TempS].InnerText;
+                value = xNode[nodeName].InnerText;
                 
                      
             }
@@ -87,7 +87,7 @@ namespace Update
                 //ignored
             }
 
-            return errMsg;
+            return value;
 
         }
     }
