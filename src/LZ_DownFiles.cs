@@ -13,7 +13,7 @@ namespace Update
         /// <param name="FileName">Full Path of the local file to be saved.</param> 
         public bool DownFileFromUrl(string Url, string FileName)
         {
-            bool TempBool = false;
+            bool IsSuccess = false;
             try
             {
                 //Create HTTPWebrequest 
@@ -22,22 +22,22 @@ namespace Update
                 HttpWebResponse WebResponseObject = (HttpWebResponse)WebRequestObject.GetResponse();
                 if (WebResponseObject.StatusCode == HttpStatusCode.OK)
                 {
-                    TempBool = SaveBinaryFile(WebResponseObject, FileName);
+                    IsSuccess = SaveBinaryFile(WebResponseObject, FileName);
                 }
                 else
                 {
-                    return TempBool;
+                    return IsSuccess;
                 }
             }
             catch (Exception e) 
             {
                 Console.WriteLine(e.ToString());
             }
-            return TempBool;
+            return IsSuccess;
         }
         private bool SaveBinaryFile(WebResponse response, string FileName)
         {
-            bool Value = true;
+            bool IsSaved = true;
             byte[] buffer = new byte[1024];
 
             try
@@ -61,9 +61,9 @@ namespace Update
             }
             catch
             {
-                Value = false;
+                IsSaved = false;
             }
-            return Value;
+            return IsSaved;
         }
     }
 }
