@@ -60,14 +60,14 @@ namespace Update
                 string link=AppDomain.CurrentDomain.BaseDirectory+url[i];
 
 
-                bool IsSucces;
+                bool IsSuccess;
                 try
                 {
                     
                     temp = "正在下载" + url[i];
                     thr_invoke(3);
-                    IsSucces = ld.DownFileFromUrl(http + url[i], link);
-                    if (IsSucces == true)
+                    IsSuccess = ld.DownFileFromUrl(http + url[i], link);
+                    if (IsSuccess)
                     {
                         temp = "下载" + url[i] + "完成";
                         thr_invoke(1);
@@ -136,7 +136,7 @@ namespace Update
         }
         private void suc()
         {
-            lr.WriteXML((lr.wUpdate(1)));
+            lr.WriteXML(lr.wUpdate(1));
             button1.Enabled = true;
             button1.Text = temp; 
         }
