@@ -27,7 +27,7 @@ namespace Update
         /// <summary>
         /// 显示详细信息
         /// </summary>
-        public string temp = "";
+        public string stats = "";
 
         private string http = "http://upgrade.example/app/sys/";
         private bool IsOk = false; //检查更新
@@ -47,11 +47,11 @@ namespace Update
         /// </summary>
         private void UpdateFile()
         {
-            temp = "升级中...";
+            stats = "升级中...";
             thr_invoke(5);
-            temp = "正在执行自动升级";
+            stats = "正在执行自动升级";
             thr_invoke(1);
-            temp = "获取到升级信息,准备下载..";
+            stats = "获取到升级信息,准备下载..";
             thr_invoke(1);
             bool IsFail = false; //有文件下载失败
             for (int i=0;i<url.Length;i++)
@@ -64,35 +64,35 @@ namespace Update
                 try
                 {
                     
-                    temp = "正在下载" + url[i];
+                    stats = "正在下载" + url[i];
                     thr_invoke(3);
                     IsSuccess = ld.DownFileFromUrl(http + url[i], link);
                     if (IsSuccess)
                     {
-                        temp = "下载" + url[i] + "完成";
+                        stats = "下载" + url[i] + "完成";
                         thr_invoke(1);
                     }
                     else
                     { 
-                        temp = "下载" + url[i] + "失败";
+                        stats = "下载" + url[i] + "失败";
                         thr_invoke(1); 
                         IsFail = true;
                     }
                 }
                 catch
                 {
-                    temp = "升级失败";
+                    stats = "升级失败";
                     thr_invoke(5);
                     Thread.CurrentThread.Abort();
                 }
             }
             if (IsFail)
             {
-                temp = "升级失败";
+                stats = "升级失败";
                 thr_invoke(5);
                 return;
             }
-            temp = "升级成功";
+            stats = "升级成功";
             thr_invoke(1);
             thr_invoke(6);
             IsOk = true;
@@ -138,7 +138,7 @@ namespace Update
         {
             lr.WriteXML(lr.wUpdate(1));
             button1.Enabled = true;
-            button1.Text = temp; 
+            button1.Text = stats; 
         }
         private void BarChange()
         {
@@ -147,11 +147,11 @@ namespace Update
         private void butt()
         {
             button1.Enabled = false;
-            button1.Text = temp;
+            button1.Text = stats;
         }
         private void lb()
         {
-            lb_stats.Text = temp;
+            lb_stats.Text = stats;
         }
         #endregion
      
